@@ -1,0 +1,8 @@
+namespace RentaRio;
+
+/// <summary>
+/// Exposes the generated Android resource constants under the app namespace.
+/// </summary>
+public class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant
+{
+}

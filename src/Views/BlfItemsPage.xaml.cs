@@ -1,0 +1,23 @@
+using SOLRELIO.GalreVik.Mobile.Common.Vmmv;
+using SOLRELIO.GalreVik.Mobile.Common.Vmmv.Attributes;
+using SOLRELIO.GalreVik.Mobile.Common.Vmmv.Services.ViewModels;
+
+using SOLRELIO.GalreVik.Mobile.Common.Xamlib.Behaviors; // pour TextChangedBehavior et LinkViewModelBehavior
+using RentaRio.ViewModels;
+using Microsoft.Maui.Controls;
+
+using RentaRio.Properties;
+
+namespace RentaRio.Views
+{
+	[ViewModel(typeof(BlfItemsViewModel))]
+	public partial class BlfItemsPage : ContentPage
+	{
+		public BlfItemsPage()
+		{
+			// InitializeComponent builds the XAML tree, search bar and page behaviors; without it
+			// the page stays empty.
+			InitializeComponent();
+		}
+	}
+}

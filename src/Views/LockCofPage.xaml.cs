@@ -1,0 +1,20 @@
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Bl;
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Services.Location;
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
+using RentaRio.Models;
+using RentaRio.ViewModels;
+using EnumApi.Enums;
+
+
+namespace RentaRio.Views;
+
+[ViewModel(typeof(LockCofViewModel))]
+public partial class LockCofPage : ContentPage
+{
+	public LockCofPage()
+	{
+		// Loads the XAML, whose compiled bindings expect a LockCofViewModel binding context.
+		InitializeComponent();
+	}
+
+}
