@@ -1,8 +1,7 @@
-using SOLRELIO.GalreVik.Mobile.Common.Vmmv;
-using SOLRELIO.GalreVik.Mobile.Common.Vmmv.Attributes;
-using SOLRELIO.GalreVik.Mobile.Common.Vmmv.Services.ViewModels;
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv;
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
 
-using SOLRELIO.GalreVik.Mobile.Common.Xamlib.Behaviors; // pour TextChangedBehavior et LinkViewModelBehavior
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Xamlib.Behaviors; // pour TextChangedBehavior et LinkViewModelBehavior
 using RentaRio.ViewModels;
 using Microsoft.Maui.Controls;
 

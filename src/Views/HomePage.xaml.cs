@@ -1,4 +1,4 @@
-using SOLRELIO.GalreVik.Mobile.Common.Vmmv.Attributes;
+using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
 using RentaRio.ViewModels;
 
 namespace RentaRio.Views;

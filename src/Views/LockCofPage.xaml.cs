@@ -1,9 +1,6 @@
-using SOLRELIO.SOLRELIOFac.Mobile.Common.Bl;
-using SOLRELIO.SOLRELIOFac.Mobile.Common.Services.Location;
 using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
 using RentaRio.Models;
 using RentaRio.ViewModels;
-using EnumApi.Enums;
 
 
 namespace RentaRio.Views;

@@ -1,0 +1,9 @@
+namespace SOLRELIO.SOLRELIOFac.Mobile.Common;
+
+public partial class CommonApp : ResourceDictionary
+{
+    public CommonApp()
+    {
+        InitializeComponent();
+    }
+}
