@@ -24,6 +24,7 @@ public sealed class Host
         _output = output;
         DiagnosticListener.AllListeners.Subscribe(_httpCalls);
         DispatcherProvider.SetCurrent(new InlineDispatcher.Provider(_uiThread));
+        DependencyService.RegisterSingleton<IFontNamedSizeService>(new NamedSizes());
         var mauiApp = MauiProgram.CreateMauiApp();
         Services = mauiApp.Services;
         _context = new HostContext(Services, this);
@@ -65,30 +66,42 @@ public sealed class Host
         var words = command.Trim().Split(' ', 3);
         OnUiThread(() =>
         {
-            switch (words[0])
+            try
             {
-                case "type":
-                    Views<InputView>().ElementAt(int.Parse(words[1]) - 1).Text = words.Length > 2 ? words[2] : string.Empty;
-                    break;
-                case "tap":
-                    Tap(command.Trim()[4..].Trim());
-                    break;
-                case "pick":
-                    var list = Views<CollectionView>().First();
-                    list.SelectedItem = null;
-                    list.SelectedItem = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(int.Parse(words[1]) - 1);
-                    break;
-                case "refresh":
-                    Views<RefreshView>().First().IsRefreshing = true;
-                    break;
-                case "back":
-                    _ = Shell.Current.GoToAsync("..");
-                    break;
-                default:
-                    _output.WriteLine("? type N text | tap Text | pick N | refresh | back | quit");
-                    break;
+                Command(words, command.Trim());
+            }
+            catch (SystemException ex)
+            {
+                _output.WriteLine($"? {ex.Message}");
             }
         });
+    }
+
+    void Command(string[] words, string command)
+    {
+        switch (words[0])
+        {
+            case "type":
+                Views<InputView>().ElementAt(int.Parse(words[1]) - 1).Text = words.Length > 2 ? words[2] : string.Empty;
+                break;
+            case "tap":
+                Tap(command[4..].Trim());
+                break;
+            case "pick":
+                var list = Views<CollectionView>().First();
+                list.SelectedItem = null;
+                list.SelectedItem = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(int.Parse(words[1]) - 1);
+                break;
+            case "refresh":
+                Views<RefreshView>().First().IsRefreshing = true;
+                break;
+            case "back":
+                _ = Shell.Current.GoToAsync("..");
+                break;
+            default:
+                _output.WriteLine("? type N text | tap Text | pick N | refresh | back | quit");
+                break;
+        }
     }
 
     void Tap(string text)

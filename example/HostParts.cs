@@ -83,3 +83,8 @@ sealed class HostContext(IServiceProvider appServices, Host host) : IMauiContext
     public object GetRequiredKeyedService(Type serviceType, object? serviceKey) =>
         GetKeyedService(serviceType, serviceKey) ?? throw new InvalidOperationException($"No service {serviceType} keyed {serviceKey}.");
 }
+
+sealed class NamedSizes : IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
+}
