@@ -196,7 +196,7 @@ public sealed class Host
     /// Runs the action on the UI thread, then pumps the app's work until no call is out and
     /// nothing is queued, as a user waits for the screen to settle.
     /// </summary>
-    void OnUiThread(Action action)
+    public void OnUiThread(Action action)
     {
         var previous = SynchronizationContext.Current;
         SynchronizationContext.SetSynchronizationContext(_uiThread);
