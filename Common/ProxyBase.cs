@@ -17,8 +17,6 @@ public class ProxyBase(AppSettings appSettings, IMyAppContext appContext, IMappe
 
     public string DossierName => appSettings.DossierName;
 
-    protected IMapper Mapper => mapper;
-
     /// <summary>
     /// A refusal throws with the server's message and leaves the signed-in user unchanged.
     /// </summary>
