@@ -77,7 +77,7 @@ public static class RecorderApi
         }));
 
         api.MapGet("/cofs/{id:guid}/blfs-suites/articles", (Guid id) => store.Locked(() =>
-            store.Lines.Where(l => store.Cofs.First(c => c.Id == id).Items.Contains(l.Item)).Select(l => new
+            store.Lines.Join(store.Cofs.First(c => c.Id == id).Items, l => l.Item, i => i, (l, _) => l).Select(l => new
             {
                 l.Id, l.Item.RefArticle, l.Item.ArtVentilText, l.Qu, l.Item.Libelle, RefDoc = l.NumLivFou, l.DateDoc,
                 NumLotText = string.IsNullOrEmpty(l.NumLot) ? null : $"Lot {l.NumLot}",
