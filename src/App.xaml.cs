@@ -14,7 +14,7 @@ public partial class App : IServicesAware
 
         this.Services = serviceProvider;
         // Forces the light theme, matching the night-mode setting on Android.
-        Current!.UserAppTheme = AppTheme.Light;;
+        Current!.UserAppTheme = AppTheme.Light;
     }
 
     /// <summary>

@@ -12,14 +12,12 @@ public static class MauiProgram
 {
     public static MauiApp CreateMauiApp()
     {
-        const string bin = "RentaRio";
-        
         var builder = MauiApp.CreateBuilder();
         builder
             .UseMauiApp<App>()
             .UseMauiCommunityToolkit()
             .AddAudio()
-            .UserAppSentry($"{bin}")
+            .UserAppSentry("RentaRio")
             .ConfigureFonts(fonts =>
             {
                 fonts.AddFont("OpenSans-Regular.ttf", "OpenSansRegular");

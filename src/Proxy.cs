@@ -105,7 +105,7 @@ public class Proxy(AppSettings appSettings, IMyAppContext appContext, IMapper ma
         // "AB12" go out the same. The delivery note number is sent as typed.
         var bodyObject = new
                 {
-                    NumLivFou = numLivFou!.GetValueOrEmpty(),
+                    NumLivFou = numLivFou.GetValueOrEmpty(),
                     RefArticle = artRefVentilLot.RefArticle.GetValueOrEmpty().ToUpper(),
                     CodeVentil1 = artRefVentilLot.CodeVentil1.GetValueOrEmpty().ToUpper(),
                     CodeVentil2 = artRefVentilLot.CodeVentil2.GetValueOrEmpty().ToUpper(),
