@@ -1,11 +1,5 @@
-using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv;
 using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
-
-using SOLRELIO.SOLRELIOFac.Mobile.Common.Xamlib.Behaviors; // pour TextChangedBehavior et LinkViewModelBehavior
 using RentaRio.ViewModels;
-using Microsoft.Maui.Controls;
-
-using RentaRio.Properties;
 
 namespace RentaRio.Views
 {

@@ -1,4 +1,3 @@
-using Microsoft.Maui.Controls;
 using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
 
 namespace RentaRio.Views;

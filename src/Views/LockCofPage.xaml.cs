@@ -1,5 +1,4 @@
 using SOLRELIO.SOLRELIOFac.Mobile.Common.Vmmv.Attributes;
-using RentaRio.Models;
 using RentaRio.ViewModels;
 
 
