@@ -63,7 +63,7 @@ namespace RentaRio.ViewModels
             }
         }
         #endregion
-        #region IRefreahableAware
+        #region IRefreshableAware
         [RelayCommand]
         async Task SelectCof(CofListItem selectedItem)
         {
